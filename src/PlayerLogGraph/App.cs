@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace PlayerLogGraph
+{
+    /// <summary>
+    /// Declares no members; all behavior comes from the WPF Application base.
+    /// </summary>
+    public class App : Application
+    {
+    }
+}
