@@ -5,7 +5,7 @@ namespace PlayerLogGraph
     /// <summary>
     /// Declares no members; all behavior comes from the WPF Application base.
     /// </summary>
-    public class App : Application
+    public partial class App : Application
     {
     }
 }
