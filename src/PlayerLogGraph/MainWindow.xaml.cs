@@ -91,9 +91,10 @@ namespace PlayerLogGraph
             // The vertical range holds 17 steps. Example: height 350 gives y0 340 and a step of
             // 20.
             yInterval = y0 / 17.0;
-            // One x step per snapshot. Example: width 1010 and 100 snapshots give a step of 10, so
-            // points sit at 10, 20, up to 1000.
-            xInterval = x1 / count;
+            // The snapshots span x0 to x1 with half a step spare, so the loops below stop after the
+            // last one whatever the rounding. Example: width 1015 and 100 snapshots give a step of
+            // 10, so points sit at 10, 20, up to 1000.
+            xInterval = (x1 - x0) / (count - 0.5);
 
 
             GeometryGroup g = new GeometryGroup();
