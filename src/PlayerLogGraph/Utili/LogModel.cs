@@ -28,10 +28,10 @@ namespace PlayerLogGraph.Utili
 
             // Times come from the first and last entries, not the extremes; an empty array throws
             // here.
-            var timestamp = (Int32)((JObject)OutterArray[0]).GetValue("Timestamp");
-            var timestamp2= (Int32)((JObject)OutterArray[OutterArray.Count-1]).GetValue("Timestamp"); 
-            this.FirstLog = DateTimeOffset.FromUnixTimeSeconds(timestamp).DateTime;
-            this.LastLog = DateTimeOffset.FromUnixTimeSeconds(timestamp2).DateTime;
+            var firstTimestamp = (Int32)((JObject)OutterArray[0]).GetValue("Timestamp");
+            var lastTimestamp = (Int32)((JObject)OutterArray[OutterArray.Count-1]).GetValue("Timestamp");
+            this.FirstLog = DateTimeOffset.FromUnixTimeSeconds(firstTimestamp).DateTime;
+            this.LastLog = DateTimeOffset.FromUnixTimeSeconds(lastTimestamp).DateTime;
         }
     }
 }
